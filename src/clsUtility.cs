@@ -1,0 +1,44 @@
+using System;
+using Microsoft.Win32;
+using System.Diagnostics;
+
+namespace FlickrDesktop
+{
+    class clsUtility
+    {
+        /// <summary>
+        /// Get the path of a file
+        /// </summary>
+        /// <param name="fileName">file name</param>
+        /// <returns>file path</returns>
+        public static string extractFilePath(string fileName)
+        {
+            int i = fileName.LastIndexOf("\\");
+            return fileName.Substring(0, i);
+        }
+
+        public static void shuffleArrayList(System.Collections.ArrayList myArrayList)
+        {
+            System.Collections.ArrayList copyArrayList = myArrayList;
+            System.Random random = new Random();
+            for (int n = copyArrayList.Count - 1; n > 0; --n)
+            {
+                int k = random.Next(n + 1);
+                object temp = copyArrayList[n];
+                copyArrayList[n] = copyArrayList[k];
+                copyArrayList[k] = temp;
+            }
+        }
+
+        public static bool checkForPreviousInstance()
+        {
+            string process = System.Diagnostics.Process.GetCurrentProcess().ProcessName;
+            Process[] runningProcess = System.Diagnostics.Process.GetProcessesByName(process);
+
+            if (runningProcess.Length > 1)
+                return true;
+            else
+                return false;
+        }
+    }
+}
