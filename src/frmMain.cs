@@ -152,7 +152,7 @@ namespace FlickrDesktop
                     // Save bitmap to application directory then call API
                     // to change wallpaper
                     //-------------------------------------------------------
-                    string fileName = clsUtility.extractFilePath(Application.ExecutablePath) + "\\flickrWallpaper.bmp";
+                    string fileName = clsUtility.extractFilePath(Application.ExecutablePath) + System.IO.Path.DirectorySeparatorChar + "flickrWallpaper.bmp";
                     createWallpaper.DesktopWallpaper.Save(fileName, ImageFormat.Bmp);
                     WinAPI.setWallpaper(fileName);
                 }
@@ -195,7 +195,7 @@ namespace FlickrDesktop
 
         private void loadPreset()
         {
-            Org.Mentalis.Files.IniReader iniFile = new IniReader(clsUtility.extractFilePath(Application.ExecutablePath) + "\\FlickrDW.ini");
+            Org.Mentalis.Files.IniReader iniFile = new IniReader(clsUtility.extractFilePath(Application.ExecutablePath) + System.IO.Path.DirectorySeparatorChar + "FlickrDW.ini");
             iniFile.Section = "FlickrDW";
             this.txtFlickrAccount.Text = iniFile.ReadString("Username");
             this.tbOpacity.Value = iniFile.ReadInteger("Opacity", 6);
@@ -206,7 +206,7 @@ namespace FlickrDesktop
 
         private void SavePreset()
         {
-            Org.Mentalis.Files.IniReader iniFile = new IniReader(clsUtility.extractFilePath(Application.ExecutablePath) + "\\FlickrDW.ini");
+            Org.Mentalis.Files.IniReader iniFile = new IniReader(clsUtility.extractFilePath(Application.ExecutablePath) + System.IO.Path.DirectorySeparatorChar + "FlickrDW.ini");
             iniFile.Section = "FlickrDW";
             iniFile.Write("Username", this.txtFlickrAccount.Text);
             iniFile.Write("Opacity", this.tbOpacity.Value);
