@@ -335,8 +335,9 @@ namespace FlickrDesktop
 
         private void frmMain_Shown(object sender, EventArgs e)
         {
+            // deferred until the window is up: Mono undoes a state set while Shown is raised
             if (this.bStartMinimized)
-                this.WindowState = FormWindowState.Minimized;
+                this.BeginInvoke((MethodInvoker)delegate { this.WindowState = FormWindowState.Minimized; });
         }
     }
 }
