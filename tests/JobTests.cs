@@ -23,6 +23,7 @@ namespace FlickrDesktop.Tests
         static readonly string exeFolder = Path.GetDirectoryName(Application.ExecutablePath);
         static readonly string iniFile = Path.Combine(exeFolder, "FlickrDW.ini");
         static readonly string wallpaperFile = Path.Combine(exeFolder, "flickrWallpaper.bmp");
+        static bool wentToTray;
         static readonly BlockingCollection<Action> uiJobs = new BlockingCollection<Action>();
         static readonly string library = Path.Combine(Path.GetTempPath(), "flickr-photos-" + Process.GetCurrentProcess().Id);
 
@@ -93,6 +94,10 @@ namespace FlickrDesktop.Tests
                             }
                             form.Close();
                         });
+                        // Mono may report the window as Normal again once it has gone to the tray, so
+                        // the tray is watched at each resize, after the program's own handler
+                        wentToTray = false;
+                        form.Resize += (s, e) => wentToTray |= field<NotifyIcon>(form, "trayIcon").Visible && !form.ShowInTaskbar;
                         Application.Run(form);
                     }
                 }
@@ -179,19 +184,24 @@ namespace FlickrDesktop.Tests
         public void StartOpensTheWindowWithThePreviewAndTheAutostartTick()
         {
             Registry.CurrentUser.CreateSubKey(RunKey).SetValue("Flickr Desktop Wallpaper", "x");
-            withForm(form =>
+            try
             {
-                Assert.Equal(FormWindowState.Normal, form.WindowState);
-                Assert.NotNull(field<PictureBox>(form, "pbSample").Image);
-                Assert.True(field<ToolStripMenuItem>(form, "mnuAutostart").Checked);
-                Assert.False(field<NotifyIcon>(form, "trayIcon").Visible);
+                withForm(form =>
+                {
+                    Assert.Equal(FormWindowState.Normal, form.WindowState);
+                    Assert.NotNull(field<PictureBox>(form, "pbSample").Image);
+                    Assert.True(field<ToolStripMenuItem>(form, "mnuAutostart").Checked);
+                    Assert.False(field<NotifyIcon>(form, "trayIcon").Visible);
 
-                // a double-click on the tray icon minimizes the window into the tray
-                raise(field<NotifyIcon>(form, "trayIcon"), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
-                pump(() => field<NotifyIcon>(form, "trayIcon").Visible);
-                Assert.False(form.ShowInTaskbar);
-            });
-            Registry.CurrentUser.OpenSubKey(RunKey, true).DeleteValue("Flickr Desktop Wallpaper");
+                    // a double-click on the tray icon minimizes the window into the tray
+                    raise(field<NotifyIcon>(form, "trayIcon"), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                    pump(() => wentToTray);
+                });
+            }
+            finally
+            {
+                Registry.CurrentUser.OpenSubKey(RunKey, true).DeleteValue("Flickr Desktop Wallpaper");
+            }
         }
 
         [Fact]
@@ -214,9 +224,7 @@ namespace FlickrDesktop.Tests
         {
             withForm(form =>
             {
-                NotifyIcon tray = field<NotifyIcon>(form, "trayIcon");
-                pump(() => tray.Visible);
-                Assert.False(form.ShowInTaskbar);
+                pump(() => wentToTray);
             }, "-m");
         }
 
