@@ -42,7 +42,7 @@ namespace FlickrDesktop
             this.MinimizeBox = false;
             this.Name = "frmAbout";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "About";
             this.ResumeLayout(false);
             this.PerformLayout();
