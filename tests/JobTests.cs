@@ -15,7 +15,8 @@ using Xunit;
 namespace FlickrDesktop.Tests
 {
     /// <summary>
-    /// Each job as a user starts it, through frmMain on a thread of its own that pumps its messages.
+    /// Each job as a user starts it: frmMain runs in Application.Run on one UI thread set up as
+    /// Program.Main sets it up, and the job starts once the window is shown.
     /// </summary>
     public class JobTests
     {
