@@ -140,13 +140,18 @@ namespace FlickrDesktop
         private void Create(DoWorkEventArgs e)
         {
             downloadImageList(e, flickrScreenName);
-            // Ends early with e.Result left as false when the user lookup failed, or left unset
-            // when the user has no photos.
-            if (lstPhotos.Count == 0) return;
+            // Ends early with e.Result left as false when the user lookup failed, or with the
+            // reason in lastError when the user has no photos.
+            if (lstPhotos.Count == 0)
+            {
+                if (lastError == "") lastError = "Flickr user " + flickrScreenName + " has no photos!";
+                return;
+            }
+            Graphics g = null;
             try
             {
                 desktop = new Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
-                Graphics g = Graphics.FromImage(desktop);
+                g = Graphics.FromImage(desktop);
 
                 int x;
                 int y = 0;
@@ -158,10 +163,11 @@ namespace FlickrDesktop
                 imageCurrent = 0;
 
                 int current = 0;
+                int missed = 0;
 
                 string smallUrl;
                 // Runs until imagesCount tiles are drawn, and imageCurrent advances only when a
-                // tile was actually drawn.
+                // tile was actually drawn; a whole round of the list without one ends the run.
                 while (imageCurrent < imagesCount)
                 {
                     smallUrl = ((Photo)lstPhotos[current]).SmallUrl;
@@ -177,14 +183,18 @@ namespace FlickrDesktop
                         ReportProgress(imageCurrent, "Rendering of image " + imageCurrent.ToString() + " done...");
 
                         x += iWidth;
-                        // Starts a new row once x passes the screen width; on a 1920-pixel screen
+                        // Starts a new row once x reaches the screen width; on a 1920-pixel screen
                         // with 150-pixel tiles, the 13th tile ends at x = 1950.
-                        if (x > Screen.PrimaryScreen.Bounds.Width)
+                        if (x >= Screen.PrimaryScreen.Bounds.Width)
                         {
                             y += iHeight;
                             x = 0;
                         }
                     }
+
+                    missed = im == null ? missed + 1 : 0;
+                    if (missed >= lstPhotos.Count)
+                        throw new Exception("No photo could be downloaded, or none is at least 150 pixels on each side!");
 
                     current++;
                     // Wraps back to the first photo so that accounts with fewer photos than grid
@@ -194,6 +204,7 @@ namespace FlickrDesktop
                     if (CancellationPending)
                     {
                         e.Cancel = true;
+                        g.Dispose();
                         return;
                     }
                 }
@@ -207,6 +218,7 @@ namespace FlickrDesktop
                     Color c = Color.FromArgb(transparency, color);
                     SolidBrush b = new SolidBrush(c);
                     g.FillRectangle(b, new Rectangle(0, 0, desktop.Width, desktop.Height));
+                    b.Dispose();
                 }
 
                 g.Dispose();
@@ -217,6 +229,7 @@ namespace FlickrDesktop
             {
                 e.Result = false;
                 lastError = ex.Message;
+                if (g != null) g.Dispose();
             }
         }
 
@@ -272,7 +285,7 @@ namespace FlickrDesktop
                             ReportProgress(imageCurrent, "Rendering of image " + imageCurrent.ToString() + " done...");
 
                             x += iWidth;
-                            if (x > Screen.PrimaryScreen.Bounds.Width)
+                            if (x >= Screen.PrimaryScreen.Bounds.Width)
                             {
                                 y += iWidth;
                                 x = 0;
@@ -380,7 +393,12 @@ namespace FlickrDesktop
                 ms.Dispose();
                 b = null;
                 // Rejects photos that are too small to fill the crop without upscaling.
-                if (im.Width < 150 || im.Height < 150) return null;
+                if (im.Width < 150 || im.Height < 150)
+                {
+                    im.Dispose();
+                    wc.Dispose();
+                    return null;
+                }
                 Image im150 = new Bitmap(150, 150);
                 Graphics g = Graphics.FromImage(im150);
                 // Takes a centred 150x150 square, so a 240x180 photo is cropped from (45, 15).

@@ -13,8 +13,7 @@ namespace FlickrDesktop
         /// <returns>file path</returns>
         public static string extractFilePath(string fileName)
         {
-            int i = fileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-            return fileName.Substring(0, i);
+            return System.IO.Path.GetDirectoryName(fileName);
         }
 
         public static void shuffleArrayList(System.Collections.ArrayList myArrayList)

@@ -64,7 +64,11 @@ namespace FlickrDesktop
             //---------------------------------------------------------------
             g.FillRectangle(brush, new Rectangle(0, 0, image.Width, image.Height));
             g.Dispose();
+            brush.Dispose();
+            // Images[0] hands out a new copy each time, so the copy shown before is released.
+            Image previous = this.pbSample.Image;
             this.pbSample.Image = image;
+            if (previous != null) previous.Dispose();
         }
         private void tbOpacity_Scroll(object sender, System.EventArgs e)
         {

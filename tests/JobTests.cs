@@ -25,18 +25,23 @@ namespace FlickrDesktop.Tests
         static readonly string iniFile = Path.Combine(exeFolder, "FlickrDW.ini");
         static readonly string wallpaperFile = Path.Combine(exeFolder, "flickrWallpaper.bmp");
         static bool wentToTray;
+        static System.Windows.Forms.Timer dialogWatch;
         static readonly BlockingCollection<Action> uiJobs = new BlockingCollection<Action>();
         static readonly string library = Path.Combine(Path.GetTempPath(), "flickr-photos-" + Process.GetCurrentProcess().Id);
 
         static JobTests()
         {
             // The user "alice": a 240x180 photo whose centre square is red inside a green border,
-            // 99 photos under 150 px, and on the second page of 100 a blue photo.
+            // 99 photos under 150 px, and on the second page of 100 a blue photo. "carol" has one
+            // photo under 150 px, "dave" none.
             Directory.CreateDirectory(Path.Combine(library, "alice"));
             savePhoto("p000.png", 240, 180, Color.Green, Color.Red);
             for (int i = 1; i < 100; i++)
                 savePhoto("p" + i.ToString("000") + ".png", 10, 10, Color.Yellow, Color.Yellow);
             savePhoto("p100.png", 150, 150, Color.Blue, Color.Blue);
+            Directory.CreateDirectory(Path.Combine(library, "carol"));
+            File.Copy(Path.Combine(library, "alice", "p001.png"), Path.Combine(library, "carol", "p001.png"));
+            Directory.CreateDirectory(Path.Combine(library, "dave"));
             Environment.SetEnvironmentVariable("FLICKR_PHOTOS", library);
 
             Thread ui = new Thread(() =>
@@ -81,12 +86,20 @@ namespace FlickrDesktop.Tests
                         {
                             try
                             {
-                                job(form);
-                                // leave no generation running behind the test
-                                if (field<object>(form, "createWallpaper") != null)
+                                try
                                 {
-                                    field<Button>(form, "btnStopGeneration").PerformClick();
-                                    pump(() => field<object>(form, "createWallpaper") == null);
+                                    job(form);
+                                }
+                                finally
+                                {
+                                    // leave no generation or dialog watch running behind the test, also when it failed
+                                    if (dialogWatch != null)
+                                        dialogWatch.Stop();
+                                    if (field<object>(form, "createWallpaper") != null)
+                                    {
+                                        field<Button>(form, "btnStopGeneration").PerformClick();
+                                        pump(() => field<object>(form, "createWallpaper") == null);
+                                    }
                                 }
                             }
                             catch (Exception ex)
@@ -147,6 +160,7 @@ namespace FlickrDesktop.Tests
         {
             string text = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            dialogWatch = timer;
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
@@ -279,11 +293,15 @@ namespace FlickrDesktop.Tests
                 assertColor(red, wallpaper.GetPixel(147, 147));
                 assertColor(blue, wallpaper.GetPixel(152, 2));
                 assertColor(red, wallpaper.GetPixel(302, 2));
+                // the grid fills the last row too where the screen is a whole number of tiles wide
+                // (the test screen, 1200x900)
+                int corner = wallpaper.GetPixel(wallpaper.Width - 1, wallpaper.Height - 1).ToArgb();
+                Assert.True(corner == wallpaper.GetPixel(2, 2).ToArgb() || corner == wallpaper.GetPixel(152, 2).ToArgb());
             }
         }
 
         [Fact]
-        public void GenerateRefusesAnEmptyUserAndReportsAnUnknownOne()
+        public void GenerateRefusesAnEmptyUserAndReportsAnUnknownOneOrOneWithoutUsablePhotos()
         {
             withForm(form =>
             {
@@ -297,6 +315,18 @@ namespace FlickrDesktop.Tests
                 pump(() => message() != null);
                 Assert.Contains("Wallpaper creation failed!", message());
                 Assert.Contains("Flickr user nobody not found!", message());
+
+                // a user whose photos are all under 150 px, or who has none, ends in a failure message
+                message = onDialog(dialog => dialog.Close());
+                startGeneration(form, "carol", "button");
+                pump(() => message() != null);
+                Assert.Contains("No photo could be downloaded, or none is at least 150 pixels on each side!", message());
+                pump(() => field<object>(form, "createWallpaper") == null);
+
+                message = onDialog(dialog => dialog.Close());
+                startGeneration(form, "dave", "button");
+                pump(() => message() != null);
+                Assert.Contains("Flickr user dave has no photos!", message());
             });
         }
 
