@@ -345,7 +345,7 @@ namespace FlickrDesktop
             // 
             this.tmrUpdate.Enabled = true;
             this.tmrUpdate.Interval = 60000;
-            this.tmrUpdate.Tick += new System.EventHandler(this.tmpUpdate_Tick);
+            this.tmrUpdate.Tick += new System.EventHandler(this.tmrUpdate_Tick);
             // 
             // frmMain
             // 

@@ -268,7 +268,7 @@ namespace FlickrDesktop
             
         }
 
-        private void tmpUpdate_Tick(object sender, EventArgs e)
+        private void tmrUpdate_Tick(object sender, EventArgs e)
         {
             // if frequency = 0 then no auto generation
             if (this.txtFrequency.Value == 0)
