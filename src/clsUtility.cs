@@ -18,14 +18,13 @@ namespace FlickrDesktop
 
         public static void shuffleArrayList(System.Collections.ArrayList myArrayList)
         {
-            System.Collections.ArrayList copyArrayList = myArrayList;
             System.Random random = new Random();
-            for (int n = copyArrayList.Count - 1; n > 0; --n)
+            for (int n = myArrayList.Count - 1; n > 0; --n)
             {
                 int k = random.Next(n + 1);
-                object temp = copyArrayList[n];
-                copyArrayList[n] = copyArrayList[k];
-                copyArrayList[k] = temp;
+                object temp = myArrayList[n];
+                myArrayList[n] = myArrayList[k];
+                myArrayList[k] = temp;
             }
         }
 
